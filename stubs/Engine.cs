@@ -155,7 +155,7 @@ namespace UnityEngine {
 		}
 
 		// Destroys what is not kept, builds the scene, then wakes its objects in the order made.
-		public static void Load (string name) {
+		static void Load (string name) {
 			pendingScene = null;
 			foreach (GameObject go in objects.ToArray ()) {
 				if (!go.transform.root.gameObject.kept) {
