@@ -160,7 +160,7 @@ public static class Scenes {
 		}
 	}
 
-	// Level i starts at spawn point i, heading (i * 40) degrees; its parking point lies ahead.
+	// Level i starts at spawn point i, heading (i * 40) degrees; its parking point lies 40 ahead.
 	public static Vector3 SpawnPosition (int i) {
 		return new Vector3 (i * 200, 0, 0);
 	}
@@ -205,8 +205,16 @@ public static class Scenes {
 			GameObject spawn = Make ("Spawn " + (i + 1), game.spawn_Points_Holder);
 			spawn.transform.position = SpawnPosition (i);
 			spawn.transform.rotation = Quaternion.Euler (0, i * 40, 0);
-			GameObject parking = Make ("Parking " + (i + 1), game.parking_Points_Holder);
+			BoxCollider parking = Add<BoxCollider> ("Parking " + (i + 1), game.parking_Points_Holder);
 			parking.transform.position = SpawnPosition (i) + spawn.transform.rotation * new Vector3 (0, 0, 40);
+			parking.gameObject.tag = "ParkingPoint";
+			parking.isTrigger = true;
+			parking.size = new Vector3 (4, 2, 6);
+			// Beside the route, not on it.
+			BoxCollider obstacle = Add<BoxCollider> ("Obstacle " + (i + 1), game.environment);
+			obstacle.transform.position = SpawnPosition (i) + spawn.transform.rotation * new Vector3 (15, 0, 20);
+			obstacle.gameObject.tag = "Obstacle";
+			obstacle.size = new Vector3 (4, 4, 4);
 		}
 		game.vehicleList = new Transform[Vehicles];
 		for (int i = 0; i < Vehicles; i++) {
@@ -214,7 +222,8 @@ public static class Scenes {
 		}
 	}
 
-	// A vehicle prefab: its body, the vehicle-physics parts, nitro, the ground ray and a chase camera.
+	// A vehicle prefab: its body, the vehicle-physics parts, its outcome, nitro, the ground ray and a
+	// chase camera.
 	static Transform Vehicle (int i) {
 		GameObject v = Engine.Prefab ("Vehicle " + (i + 1));
 		v.AddComponent<Rigidbody> ();
@@ -224,6 +233,7 @@ public static class Scenes {
 		v.AddComponent<RCC_CarControllerV3> ();
 		v.AddComponent<RCC_CameraConfig> ();
 		v.AddComponent<HandleTyreGrip> ();
+		v.AddComponent<VehicleOutcome> ();
 		VehicleNitro nitro = v.AddComponent<VehicleNitro> ();
 		nitro.mode = i == Vehicles - 1 ? VehicleNitro.Mode.Impulse : VehicleNitro.Mode.Acceleration;
 		nitro.minFOV = 60;

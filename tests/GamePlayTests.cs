@@ -125,4 +125,24 @@ public class GamePlayTests : Play {
 		Assert.Equal (1.5f, camera.position.y, 1);
 		Assert.Equal (80, camera.eulerAngles.y, 1);
 	}
+
+	[Fact]
+	public void ParkingCompletesTheLevelAndAnObstacleCrashesIt () {
+		Level (2);
+		Do ("call UIManager.NosDown", "wait 5");
+		Assert.Equal ("Game Over", Engine.scene);
+		Assert.Equal ("LevelComplete", PlayerPrefs.GetString ("GameOver"));
+		Assert.Equal (2, Output.Split ("Scene opened: Game Over").Length);
+
+		Engine.Reset ();
+		PlayerPrefs.SetInt ("TotalEarning", 100);
+		PlayerPrefs.SetInt ("Earning", 300);
+		GameObject vehicle = Level (2);
+		vehicle.GetComponent<Rigidbody> ().velocity = Find ("Obstacle 2").transform.position - vehicle.transform.position;
+		Do ("wait 1.5");
+		Assert.Equal ("Crash", PlayerPrefs.GetString ("GameOver"));
+		Assert.Equal (0, PlayerPrefs.GetInt ("Earning"));
+		Assert.Equal (100, PlayerPrefs.GetInt ("TotalEarning"));
+		Assert.NotNull (Find ("Crash"));
+	}
 }
