@@ -124,18 +124,14 @@ namespace UnityEngine {
 				}
 				float near = float.NegativeInfinity, far = float.PositiveInfinity;
 				Vector3 lo = box.min, hi = box.max;
-				for (int axis = 0; axis < 3; axis++) {
-					float o = axis == 0 ? origin.x : axis == 1 ? origin.y : origin.z;
-					float d = axis == 0 ? dir.x : axis == 1 ? dir.y : dir.z;
-					float l = axis == 0 ? lo.x : axis == 1 ? lo.y : lo.z;
-					float h = axis == 0 ? hi.x : axis == 1 ? hi.y : hi.z;
-					if (d == 0) {
-						if (o < l || o > h) {
+				for (int i = 0; i < 3; i++) {
+					if (dir [i] == 0) {
+						if (origin [i] < lo [i] || origin [i] > hi [i]) {
 							near = float.PositiveInfinity;
 						}
 						continue;
 					}
-					float t1 = (l - o) / d, t2 = (h - o) / d;
+					float t1 = (lo [i] - origin [i]) / dir [i], t2 = (hi [i] - origin [i]) / dir [i];
 					near = Math.Max (near, Math.Min (t1, t2));
 					far = Math.Min (far, Math.Max (t1, t2));
 				}

@@ -17,6 +17,10 @@ namespace UnityEngine {
 		public static Vector3 up { get { return new Vector3 (0, 1, 0); } }
 		public static Vector3 forward { get { return new Vector3 (0, 0, 1); } }
 
+		public float this [int index] {
+			get { return index == 0 ? x : index == 1 ? y : z; }
+		}
+
 		public float magnitude {
 			get { return (float)Math.Sqrt (x * x + y * y + z * z); }
 		}
