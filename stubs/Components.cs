@@ -94,7 +94,6 @@ namespace UnityEngine {
 
 	public struct RaycastHit {
 		public Vector3 point;
-		public float distance;
 		public Collider collider;
 	}
 
@@ -137,7 +136,7 @@ namespace UnityEngine {
 				}
 				if (near >= 0 && near <= far && near <= best) {
 					best = near;
-					hitInfo = new RaycastHit { point = origin + dir * near, distance = near, collider = box };
+					hitInfo = new RaycastHit { point = origin + dir * near, collider = box };
 				}
 			}
 			return hitInfo.collider != null;
