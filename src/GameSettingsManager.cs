@@ -38,16 +38,9 @@ public class GameSettingsManager : MonoBehaviour {
 
 	}
 	void Start () {
-		// Stored Music and Sound become 0 before CheckSettings runs, so both show as on when this
-		// screen opens. Awake has already kept the earlier values.
-		PlayerPrefs.SetInt ("Music", 0);
-		PlayerPrefs.SetInt ("Sound", 0);
 		CheckSettings ();
 		Debug.Log ("Music :" + PlayerPrefs.GetInt ("Music"));
 		Debug.Log ("Sound :" + PlayerPrefs.GetInt ("Sound"));
-
-		// The arrows count from 0 (Low) whatever the stored Graphics value is.
-		tempValueofGraphics = 0;
 
 	}
 

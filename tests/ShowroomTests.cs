@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -147,6 +148,20 @@ public class ShowroomTests : Play {
 		Assert.Equal (1, PlayerPrefs.GetInt ("Sound"));
 		Assert.Equal (0, PlayerPrefs.GetInt ("Music"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("Controls"));
+	}
+
+	[Fact]
+	public void SettingsOpenAgainWithTheSavedSoundMusicAndGraphics () {
+		Do ("call SettingsPanel.SetActive true", "wait 0.1", "call GameSettingsManager.SetSound 1", "call GameSettingsManager.SetMusic 1");
+		Do ("call GameSettingsManager.SetGfxRight", "call GameSettingsManager.SetGfxRight");
+		SceneManager.LoadScene ("Truck Selection");
+		Do ("wait 0.1", "call SettingsPanel.SetActive true", "wait 0.1");
+		Assert.NotNull (Find ("SoundOffGlow"));
+		Assert.NotNull (Find ("MusicOffGlow"));
+		Assert.Equal (1, PlayerPrefs.GetInt ("Music"));
+		Assert.Equal ("High", Find ("Graphics").GetComponent<Text> ().text);
+		Assert.True (Get<Button> ("GraphicsLeft").interactable);
+		Assert.False (Get<Button> ("GraphicsRight").interactable);
 	}
 
 	[Fact]
