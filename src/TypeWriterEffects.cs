@@ -72,7 +72,8 @@ public class TypeWriterEffects : MonoBehaviour {
 	
 	public void Skip(Text WritablText,string Messagetext)
 	{
-		StopCoroutine(TypeText(WritablText,Messagetext));
+		StopAllCoroutines();
+		WRIGHTING = true;
 		WritablText.text = "";
 		WritablText.text = Messagetext;
 	}

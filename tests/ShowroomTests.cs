@@ -177,7 +177,7 @@ public class ShowroomTests : Play {
 	}
 
 	[Fact]
-	public void ObjectiveTypesLetterByLetterOneTextAtATimeAndSkipShowsAll () {
+	public void ObjectiveTypesLetterByLetterOneTextAtATime () {
 		TypeWriterEffects twe = Get<TypeWriterEffects> ("Objective");
 		Do ("call LevelPanel.SetActive true", "wait 0.9");
 		Assert.Equal ("Level", Find ("Objective").GetComponent<Text> ().text);
@@ -185,8 +185,17 @@ public class ShowroomTests : Play {
 		twe.StartText (10);
 		Do ("wait 5");
 		Assert.Equal ("Level 1: park in the bay.", twe.LevelObjectiveText.text);
+	}
+
+	[Fact]
+	public void SkipEndsTheTypingAndTheNextTextTypesAgain () {
+		TypeWriterEffects twe = Get<TypeWriterEffects> ("Objective");
+		Do ("call LevelPanel.SetActive true", "wait 0.9");
+		twe.Skip (twe.LevelObjectiveText, "Level 1: park in the bay.");
+		Do ("wait 5");
+		Assert.Equal ("Level 1: park in the bay.", twe.LevelObjectiveText.text);
 		twe.StartText (10);
-		twe.Skip (twe.LevelObjectiveText, "This level is locked.");
+		Do ("wait 5");
 		Assert.Equal ("This level is locked.", twe.LevelObjectiveText.text);
 	}
 }
