@@ -46,11 +46,11 @@ public class CheckQualitySettingsOnGamePlay : MonoBehaviour {
 	
 		//GRAPHICS
 		if (PlayerPrefs.GetInt ("Graphics", 0) == 0) {
-			// Graphics 0 gives soft shadows and 1 gives none. Any other value leaves the light as
-			// it is.
-			directionalLight.shadows = LightShadows.Soft;
-		} else if (PlayerPrefs.GetInt("Graphics", 0) == 1){
+			// Graphics 0 gives no shadows and 1 gives soft ones. Any other value leaves the light
+			// as it is.
 			directionalLight.shadows = LightShadows.None;
+		} else if (PlayerPrefs.GetInt("Graphics", 0) == 1){
+			directionalLight.shadows = LightShadows.Soft;
 		}
 
            

@@ -25,11 +25,9 @@ public class GameOver : MonoBehaviour {
 			source.mute = true;
 		}
 		if (PlayerPrefs.GetInt ("Music", 0) == 0) {
-			// Music off sets the global listener volume to zero, which silences all audio, not
-			// only music.
-			AudioListener.volume = 1.0f;
+			musicSource.mute = false;
 		} else {
-			AudioListener.volume = 0f;
+			musicSource.mute = true;
 		
 		}
 

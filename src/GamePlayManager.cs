@@ -71,8 +71,8 @@ public class GamePlayManager : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Measured from the spawn holder's own position, not from this level's spawn point.
-		distanceCovered = Vector3.Distance (spawn_Points_Holder.transform.position, active_Vehicle.transform.position);
+		// Measured from this level's spawn point.
+		distanceCovered = Vector3.Distance (spawn_Points [levelNum - 1].transform.position, active_Vehicle.transform.position);
 	}
 
 	private void CheckGameSettings(){

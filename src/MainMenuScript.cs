@@ -49,6 +49,7 @@ public class MainMenuScript : MonoBehaviour {
 
         if (PlayerPrefs.GetInt ("FirstTime", 0) == 0) {
 			privacyPolicyPanel.SetActive (true);
+			isPrivacyPolicy = true;
 		} else {
 			privacyPolicyPanel.SetActive (false);
 		}
@@ -221,11 +222,11 @@ public class MainMenuScript : MonoBehaviour {
 
             PlayerPrefs.SetInt("FirstTime", 1);
             PlayerPrefs.SetInt("Vehicle", activeObjectIdx);
-            // Zero means no level was picked in this visit, so it falls back to one below the
-            // highest unlocked.
+            // Zero means no level was picked in this visit, so it falls back to the highest
+            // unlocked.
             if (PlayerPrefs.GetInt("templevel") == 0)
             {
-                PlayerPrefs.SetInt("templevel", unlockLevelNum - 1);
+                PlayerPrefs.SetInt("templevel", unlockLevelNum);
             }
             PlayerPrefs.SetInt("Level", PlayerPrefs.GetInt("templevel"));
 

@@ -26,11 +26,12 @@ public class GamePlayTests : Play {
 		Assert.Null (Find ("Sound"));
 		Assert.NotNull (Find ("Music"));
 		Assert.False (Get<PostProcessingBehaviour> ("Main Camera").enabled);
-		Assert.Equal (LightShadows.None, Get<Light> ("Directional Light").shadows);
+		Assert.Equal (LightShadows.Soft, Get<Light> ("Directional Light").shadows);
 		Assert.Null (Find ("Tutorial"));
 
 		Engine.Reset ();
 		Level (1);
+		Assert.Equal (LightShadows.None, Get<Light> ("Directional Light").shadows);
 		Assert.NotNull (Find ("Step 1"));
 		Do ("wait 2");
 		Assert.Null (Find ("Step 1"));

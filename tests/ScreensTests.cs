@@ -95,5 +95,12 @@ public class ScreensTests : Play {
 		Over ("Crash", 2, 3);
 		Do ("call GameOver.HomeBtnFun", "wait 0.1");
 		Assert.Equal ("Truck Selection", Engine.scene);
+
+		Engine.Reset ();
+		PlayerPrefs.SetInt ("Music", 1);
+		Open ("Game Over");
+		Assert.Equal (1, AudioListener.volume);
+		Assert.False (Get<AudioSource> ("Sound").mute);
+		Assert.True (Get<AudioSource> ("Music").mute);
 	}
 }

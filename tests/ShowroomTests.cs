@@ -75,6 +75,12 @@ public class ShowroomTests : Play {
 		Assert.Equal ("Game Play", Engine.scene);
 		Assert.Equal (2, PlayerPrefs.GetInt ("Level"));
 		Assert.Equal (0, PlayerPrefs.GetInt ("Vehicle"));
+
+		Engine.Reset ();
+		Open ("Truck Selection");
+		Do ("call MainMenuScript.sELECT", "wait 0.1");
+		Assert.Equal (1, PlayerPrefs.GetInt ("Level"));
+		Assert.NotNull (Find ("Parking 1"));
 	}
 
 	[Fact]
