@@ -42,8 +42,8 @@ public class GameOver : MonoBehaviour {
 		if(PlayerPrefs.GetString("GameOver") == "LevelComplete"){
 			rateUs.SetActive (true);
 			// Unlocks the next level only when the finished level is the highest unlocked one, so
-			// replaying an older level unlocks nothing.
-			if (PlayerPrefs.GetInt ("UnlockedLevel") == PlayerPrefs.GetInt ("Level")) {
+			// replaying an older level unlocks nothing, and never past the last level, 10.
+			if (PlayerPrefs.GetInt ("UnlockedLevel") == PlayerPrefs.GetInt ("Level") && PlayerPrefs.GetInt ("Level") < 10) {
 				PlayerPrefs.SetInt ("UnlockedLevel", PlayerPrefs.GetInt ("UnlockedLevel") + 1);
 			}
 

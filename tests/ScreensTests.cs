@@ -85,6 +85,7 @@ public class ScreensTests : Play {
 		Assert.Equal (3, PlayerPrefs.GetInt ("UnlockedLevel"));
 		Over ("LevelComplete", 10, 10);
 		Assert.False (Get<Button> ("Next").interactable);
+		Assert.Equal (10, PlayerPrefs.GetInt ("UnlockedLevel"));
 
 		Over ("Crash", 2, 3);
 		Assert.NotNull (Find ("Crash"));
