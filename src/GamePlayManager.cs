@@ -47,7 +47,7 @@ public class GamePlayManager : MonoBehaviour {
 		for(int i = 0; i < spawn_Points_Holder.transform.childCount; i++){
 			spawn_Points.Add(spawn_Points_Holder.transform.GetChild(i).gameObject);
 			parking_Points.Add(tempLevel.transform.GetChild(i).gameObject);
-			parking_Points[i].gameObject.SetActive (false);
+			parking_Points[i].SetActive (false);
 		}
 
 		// Level is 1-based. An unset Level (0) or one beyond the child count gives an out-of-range

@@ -146,7 +146,7 @@ public class MainMenuScript : MonoBehaviour {
 
         levelsHolder[unlockLevelNum-1].transform.GetChild(2).gameObject.SetActive(true);
         levelsHolder[unlockLevelNum-1].GetComponent<BubbleFast>().enabled  = true;
-        twe.GetComponent<TypeWriterEffects>().StartText(unlockLevelNum-1);
+        twe.StartText(unlockLevelNum-1);
 
         PlayerPrefs.SetInt("FirstTime", 1);
         PlayerPrefs.SetInt("Vehicle",activeObjectIdx);
@@ -163,21 +163,21 @@ public class MainMenuScript : MonoBehaviour {
     {
         if(unlockLevelNum  >= levelNum)
         {
-            SelectBtn.gameObject.GetComponent<Button>().interactable = true;
+            SelectBtn.GetComponent<Button>().interactable = true;
         }
         else
         {
-            SelectBtn.gameObject.GetComponent<Button>().interactable = false;
+            SelectBtn.GetComponent<Button>().interactable = false;
             // Objective text index 10 is shown for a level that is not unlocked yet, so
             // LevelsDescription needs at least 11 entries.
-            twe.GetComponent<TypeWriterEffects>().StartText(10);
+            twe.StartText(10);
         }
         // A locked vehicle blocks selection and shows the insufficient-cash popup instead.
         if(!isLocked)
         {
         if (unlockLevelNum >= levelNum)
         {
-            twe.GetComponent<TypeWriterEffects>().StartText(levelNum - 1);
+            twe.StartText(levelNum - 1);
 
             PlayerPrefs.SetInt("FirstTime", 1);
             PlayerPrefs.SetInt("Vehicle", activeObjectIdx);
@@ -186,7 +186,7 @@ public class MainMenuScript : MonoBehaviour {
         }
         else
         {
-            SelectBtn.gameObject.GetComponent<Button>().interactable = false;
+            SelectBtn.GetComponent<Button>().interactable = false;
             insuficientCash.SetActive(true);
             iTween.PunchScale(insuficientCash, iTween.Hash("x", 1.5f, "y", 1.5f));
             // The delay ignores timescale so the popup still closes if time is slowed.
